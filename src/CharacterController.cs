@@ -297,8 +297,7 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 						{
 							nrOfTouchs ++;
 
-							// Left branch escapes when taps reach maxNrOfTap; the right branch
-							// needs one more, since it uses >.
+							// Escapes when taps reach maxNrOfTap, on either side.
 							if(nrOfTouchs >= maxNrOfTap && jimmyIsDead == false)
 							{
 								if(GameObject.Find("_ScoreObj").GetComponent<ScoreScript>().levelNr == 1)
@@ -355,8 +354,7 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 					{
 						nrOfTouchs ++;
 
-						// With maxNrOfTap of 1 this needs 2 taps, against 1 in the left branch.
-						if(nrOfTouchs > maxNrOfTap && jimmyIsDead == false)
+						if(nrOfTouchs >= maxNrOfTap && jimmyIsDead == false)
 						{
 							if(GameObject.Find("_ScoreObj").GetComponent<ScoreScript>().levelNr == 1)
 							{
