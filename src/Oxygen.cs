@@ -22,7 +22,7 @@ public class Oxygen : MonoBehaviour {
 
         // LostOxygen stops at 1, so 1 marks empty oxygen; either empty oxygen or an expired clock
         // kills the diver once, since oxygen is then set to 0.
-        if (oxygen == 1 || time <= 0) {
+        if (oxygen == 1 || (time <= 0 && oxygen != 0)) {
             StopAllCoroutines();
             callLostOxygen = false;
             character.enableTouch = false;

@@ -11,9 +11,9 @@ using Xunit;
 static class Game
 {
 	/// <summary>A new launch on Level_N, with levels below unlocked first saved as progress.</summary>
-	public static void Launch(int level = 1, int unlockedBelow = 0)
+	public static void Launch(int level = 1, int unlockedBelow = 0, string prefsFile = null)
 	{
-		Engine.Reset(null);
+		Engine.Reset(prefsFile);
 		GUIScript.showAdMenu = false;
 		TutorialScript.showTutorial = false;
 		CharacterController.aCumparat = 0;

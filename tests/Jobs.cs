@@ -210,4 +210,277 @@ public class Jobs
 		Assert.False(swimmer.FindChild("bot").gameObject.activeSelf);
 		Assert.Equal(0, swimmer.FindChild("bot").GetComponent<SharkController>().nrOfHuntTry);
 	}
+
+	[Fact]
+	public void AnglerAttacksTheDiverInItsRadiusAndABiteCostsALife()
+	{
+		Game.Dive();
+		Transform angler = GameObject.Find("angler").transform;
+		Vector3 at = angler.position;
+		Game.Place(at + new Vector3(3f, 1f, 0f));
+		Engine.Run(0.2f);
+		Assert.True(angler.position.x > at.x && angler.position.y > at.y);
+		Engine.Run(0.5f);
+		Assert.Equal(2, Game.Score.lifeNrs);
+	}
+
+	[Fact]
+	public void OxygenBottleGivesFiftyAndFiveGemsBuyALife()
+	{
+		Game.Dive();
+		Game.Oxygen.oxygen = 40;
+		Game.Place(GameObject.Find("butelie").transform.position);
+		Assert.Equal(90, Game.Oxygen.oxygen);
+		Assert.Null(GameObject.Find("butelie"));
+
+		Game.Score.coinCount = 4;
+		Game.Place(GameObject.Find("diamant").transform.position);
+		Assert.Equal(0, Game.Score.coinCount);
+		Assert.Equal(4, Game.Score.lifeNrs);
+	}
+
+	[Fact]
+	public void PearlSpawnsTheChasingBossAndTheShipWinsTheLevel()
+	{
+		Game.Dive(2);
+		Game.Place(new Vector3(0f, -58f, 0f));
+		Assert.True(GameObject.Find("env_pirate_ship_parent").GetComponent<ShipController>().pearlGeted);
+		Assert.Contains("sound getPearl", Game.Printed);
+		Transform boss = GameObject.Find("boss").transform;
+		Assert.Equal(new Vector3(0f, -68f, -9f), boss.position);
+		Engine.Run(1f);
+		Assert.InRange(boss.position.y, -64.2f, -63.8f);
+
+		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
+		Assert.True(Game.Gui.win);
+		Assert.Equal("jimmyIdle(Clone)", Game.Diver.name);
+		Assert.False(boss.GetComponent<BossController>().startMove);
+		int oxygen = Game.Oxygen.oxygen, time = Game.Oxygen.time;
+		Engine.Run(1f);
+		Assert.Equal(oxygen, Game.Oxygen.oxygen);
+		Assert.Empty(Game.Drawn("NextLevel"));
+		Engine.Run(1.1f);
+		Assert.Equal((oxygen + time) * 3, Game.Gui.score);
+		Assert.True(Game.Shows(">" + (oxygen + time) + " x <") && Game.Shows("> = " + Game.Gui.score + "<"));
+
+		Game.Press("NextLevel");
+		Assert.Equal("Level_3", Application.loadedLevelName);
+		Assert.Equal(3, Game.Score.levelNr);
+		Assert.Equal(21, PlayerPrefs.GetInt("savedLevel"));
+
+		Game.Dive(20);
+		Game.Place(new Vector3(0f, -58f, 0f));
+		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
+		Engine.Run(2.1f);
+		Assert.True(Game.Shows("More Levels Comming Soon!"));
+		Assert.Empty(Game.Drawn("NextLevel"));
+	}
+
+	[Fact]
+	public void WhenOxygenRunsOutTheDiverDiesSinksAndTheLevelCanRestart()
+	{
+		Game.Dive();
+		Game.Oxygen.oxygen = 2;
+		Engine.Run(0.5f);
+		Assert.Equal(0, Game.Oxygen.oxygen);
+		Assert.Equal("jimmyDead(Clone)", Game.Diver.name);
+		Assert.True(Game.Character.jimmyIsDead);
+		Assert.Contains("sound jimmyDie", Game.Printed);
+		float y = Game.Diver.position.y;
+		Engine.Run(1f);
+		Assert.InRange(y - Game.Diver.position.y, 0.9f, 1.1f);
+		Assert.False(Game.Shows("Game over!"));
+		Engine.Run(1f);
+		Assert.True(Game.Shows("Game over!"));
+		Assert.Empty(Game.Drawn("pauseGUI"));
+
+		GUIScript before = Game.Gui;
+		Game.Press("RestartButton");
+		Assert.Equal("Level_2", Application.loadedLevelName);
+		Assert.NotSame(before, Game.Gui);
+		Assert.Single(Game.Drawn("playButton"));
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndOffersResumeSoundRestartAndExit()
+	{
+		Game.Dive();
+		Game.Press("pauseGUI");
+		Assert.True(Game.Gui.isPaused);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0f, GameObject.Find("_PauseGUI").transform.position.x);
+		int oxygen = Game.Oxygen.oxygen;
+		Engine.Run(2f);
+		Assert.Equal(oxygen, Game.Oxygen.oxygen);
+
+		Game.Press("soundOn");
+		Assert.Equal(0f, AudioListener.volume);
+		Game.Press("soundOff");
+		Assert.Equal(1f, AudioListener.volume);
+		Game.Press("transparentButton", 0);
+		Assert.False(Game.Gui.isPaused);
+		Assert.Equal(1f, Time.timeScale);
+		Engine.Run(1f);
+		Assert.True(Game.Oxygen.oxygen < oxygen);
+
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.True(Game.Gui.isPaused);
+		Engine.Frame();
+		Game.Press("transparentButton", 1);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Single(Game.Drawn("playButton"));
+
+		Game.Press("playButton");
+		Engine.Run(1.1f);
+		Game.Press("pauseGUI");
+		Game.Press("transparentButton", 2);
+		Assert.True(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void TutorialShowsItsFiveStepsInOrder()
+	{
+		Game.Launch();
+		Game.Press("playButton");
+		Engine.Run(1.1f);
+		Assert.Single(Game.Drawn("1_hello"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Empty(Game.Drawn("pauseGUI"));
+		Game.Press("okButton");
+		Assert.Single(Game.Drawn("2_swim"));
+		Game.Press("okButton");
+		Assert.Equal(1f, Time.timeScale);
+
+		Engine.Run(3f);
+		Assert.True(Game.Character.bubbleTrap);
+		Assert.Single(Game.Drawn("3_bigBubble"));
+		Assert.Equal(0f, GameObject.Find("bubbleKiller").GetComponent<BubbleController>().speed);
+		Game.Tap(540f, 1500f);
+		Assert.True(GameObject.Find("_Tutorial").GetComponent<TutorialScript>().passed3);
+
+		Game.Place(new Vector3(0f, -40f, 0f));
+		Engine.Frame();
+		Assert.Single(Game.Drawn("4_showPearl"));
+		Game.Press("okButton");
+		Game.Place(new Vector3(0f, -58f, 0f));
+		Engine.Frame();
+		Assert.Single(Game.Drawn("5_showBoss"));
+		Game.Press("okButton");
+		Assert.False(TutorialScript.showTutorial);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void TheLevelsDifficultyReachesEnemiesOxygenAndTheFishSpawner()
+	{
+		Game.Launch(5, 21);
+		DificultyScript dificulty = Game.Get<DificultyScript>("_DificultyLevel");
+		foreach (string part in new string[] { "bot", "Radius" })
+		{
+			Assert.Equal(dificulty.anglerSpeed, GameObject.Find("angler").transform.FindChild(part).GetComponent<AnglerController>().speed);
+			Assert.Equal(dificulty.sharkSpeed, GameObject.Find("shark").transform.FindChild(part).GetComponent<SharkController>().speed);
+		}
+		Assert.Equal(3.5f, dificulty.anglerSpeed);
+		Assert.Equal(15, GameObject.Find("mine").GetComponent<MineController>().damage);
+		Assert.Equal(dificulty.proxmineSpeed, GameObject.Find("proxMine").transform.FindChild("Radius").GetComponent<ProxMineController>().speed);
+		Assert.Equal(dificulty.timeOxygenLost, Game.Oxygen.timeOxygenLost);
+		Assert.Equal(6, Game.Get<EnemyCreator>("_EnemyCreator").nrOfFish);
+	}
+
+	[Fact]
+	public void FishAndBubblesSpawnTheLightPulsesTheWavesSwayAndTheGemTurnsInView()
+	{
+		Game.Launch(2, 21);
+		Light light = GameObject.Find("light").GetComponent<Light>();
+		float intensity = light.intensity, waves = GameObject.Find("waves").transform.position.x;
+		Assert.True(GameObject.Find("diamant").animation.isPlaying);
+		Engine.Run(2.1f);
+		GameObject fish = Game.Named("fishA(Clone)").Single();
+		Assert.InRange(fish.transform.position.y, -70f, -13f);
+		Assert.Single(Game.Named("fishB(Clone)"));
+		Assert.Single(Engine.Scene(), go => go.name.StartsWith("bubble") && go.name.EndsWith("(Clone)"));
+		Assert.NotEqual(intensity, light.intensity);
+		Assert.NotEqual(waves, GameObject.Find("waves").transform.position.x);
+
+		Game.Press("playButton");
+		Engine.Run(1.1f);
+		Game.Place(new Vector3(0f, -45f, 0f));
+		Assert.False(GameObject.Find("diamant").animation.isPlaying);
+	}
+
+	static void DieAndRestart()
+	{
+		Game.Oxygen.oxygen = 1;
+		Engine.Run(2.2f);
+		Game.Press("RestartButton");
+		Game.Press("playButton");
+		Engine.Run(1.1f);
+	}
+
+	[Fact]
+	public void AdsShowEverySecondDeathFromLevelTwoEveryThirdFromLevelFourAndOnNextLevelFromThree()
+	{
+		Game.Dive(2);
+		DieAndRestart();
+		Assert.DoesNotContain("ad:", Game.Printed);
+		DieAndRestart();
+		Assert.Contains("ad: AdMob interstitial", Game.Printed);
+		Assert.DoesNotContain("RevMob fullscreen for", Game.Printed);
+
+		Game.Dive(4);
+		DieAndRestart();
+		DieAndRestart();
+		DieAndRestart();
+		Assert.Contains("RevMob fullscreen for", Game.Printed);
+
+		Game.Dive(3);
+		Game.Place(new Vector3(0f, -58f, 0f));
+		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
+		Engine.Run(2.1f);
+		Game.Press("NextLevel");
+		Assert.Contains("RevMob popup", Game.Printed);
+
+		AndroidPurchases.RecordTestPurchase("removeads", true);
+		try
+		{
+			Game.Dive(4);
+			Assert.Empty(Game.Drawn("AdsFree"));
+			for (int i = 0; i < 3; i++) DieAndRestart();
+			Game.Place(new Vector3(0f, -58f, 0f));
+			Game.Place(new Vector3(-4.4f, 6.5f, 0f));
+			Engine.Run(2.1f);
+			Game.Press("NextLevel");
+			Assert.DoesNotContain("ad:", Game.Printed);
+		}
+		finally
+		{
+			AndroidPurchases.RecordTestPurchase("removeads", false);
+		}
+	}
+
+	[Fact]
+	public void EachLevelPlaysItsTrackTheScoreObjectStaysOneAndProgressIsSaved()
+	{
+		string prefs = System.IO.Path.GetTempFileName();
+		Game.Launch(2, 3, prefs);
+		Assert.Contains("sound track2", Game.Printed);
+		ScoreScript score = Game.Score;
+		Game.Press("transparentButton", 1);
+		Assert.Equal("track3", score.GetComponent<AudioSource>().clip.name);
+		Assert.Same(score, Game.Score);
+		Assert.Single(GameObject.FindGameObjectsWithTag("scoreObj"));
+
+		Game.Press("transparentButton", 0);
+		Assert.Equal("track2", score.GetComponent<AudioSource>().clip.name);
+		Game.Press("playButton");
+		Engine.Run(1.1f);
+		Game.Place(new Vector3(0f, -58f, 0f));
+		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
+		Engine.Run(2.1f);
+		Game.Press("NextLevel");
+		Game.Launch(1, 0, prefs);
+		Assert.Equal(4, Game.Score.lockedLevel);
+		System.IO.File.Delete(prefs);
+	}
 }
