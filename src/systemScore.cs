@@ -3,6 +3,7 @@ using UnityEngine;
 public class systemScore : MonoBehaviour {
 
 	private CharacterController character;
+	private ScoreScript totalScore;
 
 	public bool pearlGeted;
 	public static int coinCount = 0;
@@ -14,6 +15,7 @@ public class systemScore : MonoBehaviour {
 	
 	void Start(){
 		character = GameObject.Find("_CharacterCtrl").GetComponent<CharacterController>();
+		totalScore = GameObject.Find("_ScoreObj").GetComponent<ScoreScript>();
 	
 		screenW = Screen.width;
 		screenH = Screen.height;
@@ -36,7 +38,7 @@ public class systemScore : MonoBehaviour {
 		if(character.fallEnded){
 			// The label shows only after the fall ends, with its font size scaled to 7% of the
 			// screen width.
-			GUI.Label(new Rect(screenW * 0.85f, screenH * 0.145f, screenW * 0.3f, buttonH), "<color=white><size=" + fontSmall + ">" + coinCount.ToString() + "</size></color>");
+			GUI.Label(new Rect(screenW * 0.85f, screenH * 0.145f, screenW * 0.3f, buttonH), "<color=white><size=" + fontSmall + ">" + totalScore.coinCount.ToString() + "</size></color>");
 		}
 	}
 }

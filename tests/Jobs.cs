@@ -292,6 +292,7 @@ public class Jobs
 		Assert.False(Game.Shows("Game over!"));
 		Engine.Run(1f);
 		Assert.True(Game.Shows("Game over!"));
+		Assert.Equal(0f, GameObject.Find("_ScoreGUI").transform.position.x);
 		Assert.Empty(Game.Drawn("pauseGUI"));
 
 		GUIScript before = Game.Gui;

@@ -1,4 +1,5 @@
 // The rules the jobs rest on, through the same levels.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +35,7 @@ public class Rules
 		Game.Place(GameObject.Find("diamant").transform.position);
 		Assert.Equal(6, Game.Score.lifeNrs);
 		Assert.Equal(5, Game.Score.coinCount);
-		Assert.True(Game.Shows(">5</size>"));
+		Assert.Equal(2, Engine.Drawn.Count(r => r.Text.Contains(">5</size>")));
 	}
 
 	[Fact]
