@@ -93,4 +93,12 @@ static class Game
 		Diver.position = world;
 		Engine.Frame();
 	}
+
+	/// <summary>Takes the pearl, goes back to the ship and waits for the win screen.</summary>
+	public static void Win()
+	{
+		Place(new Vector3(0f, -58f, 0f));
+		Place(new Vector3(-4.4f, 6.5f, 0f));
+		Engine.Run(2.1f);
+	}
 }

@@ -269,9 +269,7 @@ public class Jobs
 		Assert.Equal(21, PlayerPrefs.GetInt("savedLevel"));
 
 		Game.Dive(20);
-		Game.Place(new Vector3(0f, -58f, 0f));
-		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
-		Engine.Run(2.1f);
+		Game.Win();
 		Assert.True(Game.Shows("More Levels Comming Soon!"));
 		Assert.Empty(Game.Drawn("NextLevel"));
 	}
@@ -427,20 +425,16 @@ public class Jobs
 		Assert.DoesNotContain("ad:", Game.Printed);
 		DieAndRestart();
 		Assert.Contains("ad: AdMob interstitial", Game.Printed);
-		Assert.DoesNotContain("RevMob fullscreen for", Game.Printed);
+		Game.Win();
+		Game.Press("NextLevel");
+		Assert.Contains("RevMob popup", Game.Printed);
 
 		Game.Dive(4);
 		DieAndRestart();
 		DieAndRestart();
+		Assert.DoesNotContain("RevMob fullscreen for", Game.Printed);
 		DieAndRestart();
 		Assert.Contains("RevMob fullscreen for", Game.Printed);
-
-		Game.Dive(3);
-		Game.Place(new Vector3(0f, -58f, 0f));
-		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
-		Engine.Run(2.1f);
-		Game.Press("NextLevel");
-		Assert.Contains("RevMob popup", Game.Printed);
 
 		AndroidPurchases.RecordTestPurchase("removeads", true);
 		try
@@ -448,9 +442,7 @@ public class Jobs
 			Game.Dive(4);
 			Assert.Empty(Game.Drawn("AdsFree"));
 			for (int i = 0; i < 3; i++) DieAndRestart();
-			Game.Place(new Vector3(0f, -58f, 0f));
-			Game.Place(new Vector3(-4.4f, 6.5f, 0f));
-			Engine.Run(2.1f);
+			Game.Win();
 			Game.Press("NextLevel");
 			Assert.DoesNotContain("ad:", Game.Printed);
 		}
@@ -476,9 +468,7 @@ public class Jobs
 		Assert.Equal("track2", score.GetComponent<AudioSource>().clip.name);
 		Game.Press("playButton");
 		Engine.Run(1.1f);
-		Game.Place(new Vector3(0f, -58f, 0f));
-		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
-		Engine.Run(2.1f);
+		Game.Win();
 		Game.Press("NextLevel");
 		Game.Launch(1, 0, prefs);
 		Assert.Equal(4, Game.Score.lockedLevel);

@@ -80,9 +80,7 @@ public class Rules
 		Game.Launch(2, 5);
 		Game.Press("playButton");
 		Engine.Run(1.1f);
-		Game.Place(new Vector3(0f, -58f, 0f));
-		Game.Place(new Vector3(-4.4f, 6.5f, 0f));
-		Engine.Run(2.1f);
+		Game.Win();
 		Game.Press("NextLevel");
 		Assert.Equal("Level_3", Application.loadedLevelName);
 		Assert.Equal(5, Game.Score.lockedLevel);
