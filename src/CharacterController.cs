@@ -297,7 +297,6 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 						{
 							nrOfTouchs ++;
 
-							// Escapes when taps reach maxNrOfTap, on either side.
 							if(nrOfTouchs >= maxNrOfTap && jimmyIsDead == false)
 							{
 								if(GameObject.Find("_ScoreObj").GetComponent<ScoreScript>().levelNr == 1)

@@ -30,7 +30,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -231,15 +230,13 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying;
 
 		public void Play()
 		{
-			isPlaying = clip != null;
-			if (isPlaying && AudioListener.volume > 0f) Engine.Print("sound " + clip.name);
+			if (clip != null && AudioListener.volume > 0f) Engine.Print("sound " + clip.name);
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
