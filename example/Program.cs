@@ -68,7 +68,13 @@ public static class Program
 		foreach (GameObject go in Engine.Scene())
 		{
 			if (go.transform.parent == null && !go.name.StartsWith("_") && go.GetComponent<GUITexture>() == null && Engine.InView(go.transform.position))
-				Console.WriteLine("  object " + go.name + " " + (Vector2)go.transform.position);
+			{
+				Light light = go.GetComponent<Light>();
+				Animation animation = go.GetComponent<Animation>();
+				Console.WriteLine("  object " + go.name + " " + go.transform.position + " rot " + go.transform.rotation.eulerAngles + " scale " + go.transform.localScale
+					+ (light == null ? "" : " light " + light.intensity.ToString("F2", CultureInfo.InvariantCulture))
+					+ (animation == null ? "" : animation.isPlaying ? " animation playing" : " animation stopped"));
+			}
 		}
 	}
 }

@@ -211,9 +211,10 @@ namespace UnityEngine
 		public float intensity = 1f;
 	}
 
+	/// <summary>Like Unity's, it plays its clip by itself from the start.</summary>
 	public sealed class Animation : Behaviour
 	{
-		public bool isPlaying;
+		public bool isPlaying = true;
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
