@@ -169,6 +169,9 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 					// onto, so changing it moves every target point.
 					position.z = 42f;
 
+					//Punem jmmy in pozitia unde a dat tap
+					newPos = Camera.main.ScreenToWorldPoint(position);
+
 					//Cand jimmy se misca mai in dreapta doar atunci cand il apasi mai in dreaptsa
 					//padea si in dreapta camerei - si nu era bine asa
 					if(position.x > screenW / 2 || Camera.main.ScreenToWorldPoint(position).x > GetJimmyPosition().x)
@@ -197,9 +200,6 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 							swimR = false;
 						}
 					}
-
-					//Punem jmmy in pozitia unde a dat tap
-					newPos = Camera.main.ScreenToWorldPoint(position);
 				}
 
 				//Jmimy se indreapta spre pozitia respectiva

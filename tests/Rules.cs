@@ -115,5 +115,7 @@ public class Rules
 		Assert.True(Game.Character.bubbleTrap);
 		Game.Tap(540f, 1500f);
 		Assert.False(Game.Character.bubbleTrap);
+		Engine.Run(0.5f);
+		Assert.Equal(-8f, Game.Diver.position.z, 2);
 	}
 }
