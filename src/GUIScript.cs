@@ -370,6 +370,7 @@ public class GUIScript : MonoBehaviour
 				if (GUI.Button(new Rect(screenW*0.25f ,screenH*0.7f, screenW*0.5f, screenH*0.23f), string.Empty, "NextLevel"))	
 				{
 					totalScore.levelNr++;
+					soundScr.ChangeTrack();
 					
 					// Unlocks a new level only when the player moves into the first locked one.
 					// Replaying an older level does not skip ahead. The result is saved at once.

@@ -470,6 +470,7 @@ public class Jobs
 		Engine.Run(1.1f);
 		Game.Win();
 		Game.Press("NextLevel");
+		Assert.Equal("track3", score.GetComponent<AudioSource>().clip.name);
 		Game.Launch(1, 0, prefs);
 		Assert.Equal(4, Game.Score.lockedLevel);
 		System.IO.File.Delete(prefs);
