@@ -226,12 +226,12 @@ public static class Levels
 		return go;
 	}
 
-	/// <summary>A diver model: its body, and the triggers that turn it when the touch marker enters them.</summary>
+	/// <summary>A diver model: its body (none for the dead one, who only sinks), and the triggers that turn it when the touch marker enters them.</summary>
 	static Transform Diver(string name)
 	{
 		GameObject go = Make(name, "Jimmy", 0f, 0f, 0f);
 		go.AddComponent<PlayerMecanism>();
-		Circle(go, 0.8f, false);
+		if (name != "jimmyDead") Circle(go, 0.8f, false);
 		Direction(go, "DirectionOrz", 3f, 0f);
 		Direction(go, "DirectionOrz", -3f, 0f);
 		Direction(go, "DirectionUp", 0f, 3f);

@@ -72,6 +72,9 @@ public class Rules
 		Assert.Equal(0, Game.Score.lifeNrs);
 		Engine.Frame();
 		Assert.True(Game.Character.jimmyIsDead || Game.Diver.name == "jimmyDead(Clone)");
+		Engine.Run(2f);
+		Assert.Equal(0, Game.Score.lifeNrs);
+		Assert.Equal(1, AdmobMIRETRA_Interstitial.admobInterstitial);
 	}
 
 	[Fact]
