@@ -149,6 +149,8 @@ public class SharkController : MonoBehaviour {
 					bot.onTriggerEnter = false;
 					radius.onTriggerEnter = false;
 					transform.parent.transform.eulerAngles = new Vector3(transform.parent.transform.eulerAngles.x, 90f, 90f);
+					// The last try spawns no turned hunter; Update swaps this shark for a swimmer.
+					if(nrOfHuntTry > maxAtackNr) return;
 					instantiate = Instantiate(sharkEatR, transform.parent.transform.position,transform.parent.transform.rotation) as Transform;
 					instantiate.FindChild("bot").GetComponent<SharkController>().nrOfHuntTry = nrOfHuntTry;
 					instantiate.FindChild("Radius").GetComponent<SharkController>().nrOfHuntTry = nrOfHuntTry;
@@ -167,6 +169,7 @@ public class SharkController : MonoBehaviour {
 					bot.onTriggerEnter = false;
 					radius.onTriggerEnter = false;
 					transform.parent.transform.eulerAngles = new Vector3(transform.parent.transform.eulerAngles.x, 270f, 90f);
+					if(nrOfHuntTry > maxAtackNr) return;
 					instantiate = Instantiate(sharkEatL, transform.parent.transform.position,transform.parent.transform.rotation) as Transform;
 					instantiate.FindChild("bot").GetComponent<SharkController>().nrOfHuntTry = nrOfHuntTry;
 					instantiate.FindChild("Radius").GetComponent<SharkController>().nrOfHuntTry = nrOfHuntTry;
@@ -303,7 +306,7 @@ public class SharkController : MonoBehaviour {
 					transform.parent.transform.Translate(transform.parent.transform.up * speed * Time.deltaTime);
 				}
 			}
-		}else if(nrOfHuntTry > maxAtackNr){
+		}else if(transform.name == "bot" && nrOfHuntTry > maxAtackNr){
 			if(transform.parent.transform.tag == "sharkEatR"){
 				// Swimmers spawn with identity rotation, and Start then sets their facing from the
 				// tag.

@@ -199,8 +199,11 @@ public class Jobs
 		Assert.Equal(2, Game.Score.lifeNrs);
 
 		SharkController bot = hunter.transform.FindChild("bot").GetComponent<SharkController>();
-		bot.nrOfHuntTry = bot.maxAtackNr + 1;
-		Engine.Frame();
+		bot.nrOfHuntTry = bot.radius.nrOfHuntTry = bot.maxAtackNr;
+		hunter.transform.position = new Vector3(-11.5f, at.y, -8f);
+		Game.Place(new Vector3(-8f, at.y, 0f));
+		Engine.Run(0.1f);
+		Assert.Single(Engine.Scene(), go => go.name.StartsWith("shark"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("sharkSwimL"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("sharkEatL"));
 
