@@ -103,14 +103,18 @@ public static class Levels
 		bottle.AddComponent<AudioSource>();
 		Circle(bottle, 0.7f, false);
 
-		GameObject gem = Make("diamant", "Untagged", 5f, -14f);
-		diamantScript gemScript = gem.AddComponent<diamantScript>();
-		gemScript.diamond = true;
-		gemScript.diamant = Clip("diamant");
-		gemScript.viataSound = Clip("viata");
-		gem.AddComponent<AudioSource>();
-		gem.AddComponent<Animation>();
-		Circle(gem, 0.7f, false);
+		// Five gems, enough to buy a life, clear of the mine's, the proximity mine's, the shark's and the angler's reach.
+		foreach (Vector2 at in new Vector2[] { new Vector2(5f, -14f), new Vector2(6f, -24f), new Vector2(0f, -35f), new Vector2(2f, -44f), new Vector2(0f, -52f) })
+		{
+			GameObject gem = Make("diamant", "Untagged", at.x, at.y);
+			diamantScript gemScript = gem.AddComponent<diamantScript>();
+			gemScript.diamond = true;
+			gemScript.diamant = Clip("diamant");
+			gemScript.viataSound = Clip("viata");
+			gem.AddComponent<AudioSource>();
+			gem.AddComponent<Animation>();
+			Circle(gem, 0.7f, false);
+		}
 
 		GameObject mine = Make("mine", "mine", 3f, -20f);
 		MineController mineScript = mine.AddComponent<MineController>();

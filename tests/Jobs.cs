@@ -231,15 +231,16 @@ public class Jobs
 	public void OxygenBottleGivesFiftyAndFiveGemsBuyALife()
 	{
 		Game.Dive();
+		GameObject[] gems = Game.Named("diamant");
+		Assert.Equal(5, gems.Length);
+		foreach (GameObject gem in gems) Game.Steer(gem.transform.position, 5f, () => gem == null);
+		Assert.Equal(0, Game.Score.coinCount);
+		Assert.Equal(4, Game.Score.lifeNrs);
+
 		Game.Oxygen.oxygen = 40;
 		Game.Place(GameObject.Find("butelie").transform.position);
 		Assert.Equal(90, Game.Oxygen.oxygen);
 		Assert.Null(GameObject.Find("butelie"));
-
-		Game.Score.coinCount = 4;
-		Game.Place(GameObject.Find("diamant").transform.position);
-		Assert.Equal(0, Game.Score.coinCount);
-		Assert.Equal(4, Game.Score.lifeNrs);
 	}
 
 	[Fact]
