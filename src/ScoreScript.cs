@@ -21,7 +21,7 @@ public class ScoreScript : MonoBehaviour {
 		DontDestroyOnLoad(transform.gameObject);
 		
 		if(GameObject.FindGameObjectsWithTag("scoreObj").Length > 1){
-			Destroy(GameObject.FindGameObjectsWithTag("scoreObj")[1]);
+			Destroy(transform.gameObject);
 		}
 
 		// -1 keeps the screen from sleeping during play.
