@@ -146,7 +146,7 @@ private static readonly Dictionary<string, string> REVMOB_APP_IDS = new Dictiona
 		if(fall == true)
 		{
 			//Script de crestere scara
-			if((float)scale.x < 1)
+			if(scale.x < 1)
 			{
 				scale.x += 0.1f * Time.deltaTime;
 				scale.y += 0.1f * Time.deltaTime;
