@@ -4,7 +4,7 @@ public class fundulApei : MonoBehaviour {
     private Quaternion initRot;
 	
 	void Start () {
-        // initRot is set here but not read in the shown code.
+        // initRot is set here but never read.
         initRot = Quaternion.Euler(270, 180, 0);	
 	}
 	
