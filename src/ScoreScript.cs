@@ -24,8 +24,7 @@ public class ScoreScript : MonoBehaviour {
 			Destroy(transform.gameObject);
 		}
 
-		// -1 keeps the screen from sleeping during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if(PlayerPrefs.HasKey("savedLevel")){
 			lockedLevel = PlayerPrefs.GetInt("savedLevel");

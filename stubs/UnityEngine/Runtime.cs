@@ -82,6 +82,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>A perspective camera looking along +z.</summary>
 	public sealed class Camera : Behaviour
 	{
